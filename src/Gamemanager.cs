@@ -195,9 +195,9 @@ public class Gamemanager : MonoBehaviour
             AdsManager.Instance.ShowUnityAdmobApplovinStartapp();
         }
 
-        // The key is per mode, for example "Unlocked2". It stores the number of the level just
-        // completed.
-        PlayerPrefs.SetInt("Unlocked"+PlayerPrefs.GetInt("GameMode"),levelselection.levelselected);
+        // The key is per mode, for example "Unlocked2". It stores the highest level completed, so
+        // replaying an earlier level keeps it.
+        PlayerPrefs.SetInt("Unlocked"+PlayerPrefs.GetInt("GameMode"),Mathf.Max(PlayerPrefs.GetInt("Unlocked"+PlayerPrefs.GetInt("GameMode")),levelselection.levelselected));
 
 		completepanel.SetActive(true);
 		Time.timeScale = 0.5f;
@@ -254,17 +254,17 @@ public class Gamemanager : MonoBehaviour
             AdsManager.Instance.HideBanner();
         }
 
-		if(PlayerPrefs.GetInt("GameMode",0)==2)
+		if((PlayerPrefs.GetInt("GameMode",0)==2)&&!collisionlvlcomplete.levelcompltebool)
 		{
 			timermain -= Time.deltaTime;
 		}
-		if((PlayerPrefs.GetInt("GameMode",0)==2)&&timermain<=0&&!collisionlvlcomplete.levelcompltebool)
+		if((PlayerPrefs.GetInt("GameMode",0)==2)&&timermain<=0&&!collisionlvlcomplete.levelcompltebool&&!failpanel.activeSelf&&!IsInvoking("onlevelfailinvoke"))
 		{
-			// The fail panel appears after a 0.2 s scaled delay, while the ads run at once.
-			// Setting 10000 lifts the timer above zero so the failure fires only once.
+			// The fail panel appears after a 0.2 s scaled delay, while the ads run at once. The
+			// failure fires only once, as it is pending or shown from then on, and the timer shows 0.
 			Invoke("onlevelfailinvoke",0.2f);
 			onlevelfail();
-            timermain = 10000;
+            timermain = 0;
         }
 		timermaintext.text = string.Format("{00:00}",timermain);
 		// Replaces the text set above. The cast truncates, so 14.7 s shows "00:14".

@@ -61,6 +61,7 @@ namespace UnityEngine
 	{
 		public MonoBehaviour() { Engine.behaviours.Add(this); }
 		public void Invoke(string method, float delay) { Engine.invokes.Add((Engine.clock + delay, this, method)); }
+		public bool IsInvoking(string method) => Engine.invokes.Exists(i => i.target == this && i.method == method);
 	}
 
 	public class GameObject
@@ -94,6 +95,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { ints[key] = value; }
 	}
 
+	public static class Mathf { public static int Max(int a, int b) => Math.Max(a, b); }
 	public static class Time { public static float timeScale = 1, deltaTime; }
 	public static class AudioListener { public static float volume = 1; }
 	public static class Input { public static bool GetKeyDown(KeyCode key) => Engine.key == key; }

@@ -52,7 +52,7 @@ public class GameTests
 	public void TimeModeCountsDownFromTheLevelsLimitAndFailsOnce()
 	{
 		Assert.Contains("timer 00:25", Run("mode 2", "level 3", "scene level", "wait 5"));
-		Assert.Contains("ad: interstitial shown\nlevel 3, timer 166:40, timescale 1, pause False, complete False, fail False", Run("wait 25"));
+		Assert.Contains("ad: interstitial shown\nlevel 3, timer 00:00, timescale 1, pause False, complete False, fail False", Run("wait 25"));
 		var output = Run("wait 0.25");
 		Assert.Contains("timescale 1E-05, pause False, complete False, fail True", output);
 		Assert.DoesNotContain("ad:", output);
@@ -75,6 +75,7 @@ public class GameTests
 		output += Run("wait 0.25");
 		Assert.Contains("timescale 0.5, pause False, complete True, fail False", output);
 		Assert.EndsWith("Unlocked 3\n", output);
+		Assert.EndsWith("Unlocked 3\n", Run("level 1", "scene level", "finish", "wait 3"));
 		Assert.Contains("ad: complete interstitial", output);
 		Assert.DoesNotContain("ad: interstitial", output);
 		Assert.Contains("fail True", Run("click onrestart", "click onstoptimer", "wait 0.375"));
