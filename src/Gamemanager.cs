@@ -197,7 +197,8 @@ public class Gamemanager : MonoBehaviour
 
         // The key is per mode, for example "Unlocked2". It stores the highest level completed, so
         // replaying an earlier level keeps it.
-        PlayerPrefs.SetInt("Unlocked"+PlayerPrefs.GetInt("GameMode"),Mathf.Max(PlayerPrefs.GetInt("Unlocked"+PlayerPrefs.GetInt("GameMode")),levelselection.levelselected));
+        string unlocked = "Unlocked"+PlayerPrefs.GetInt("GameMode");
+        PlayerPrefs.SetInt(unlocked,Mathf.Max(PlayerPrefs.GetInt(unlocked),levelselection.levelselected));
 
 		completepanel.SetActive(true);
 		Time.timeScale = 0.5f;
